@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class MasivVMasive : MonoBehaviour 
+{
+    [System.Serializable]
+    public class qwe
+    {
+        public GameObject[] q;
+    }
+
+    public qwe[] w;
+
+    public int selectedRims;
+
+	public void Start ()
+    {
+        SetRims();
+	}
+    /// <summary>
+    /// Turns on entries 0 to 3 of set selectedRims, so each q needs at least four.
+    /// </summary>
+    public void SetRims()
+    {
+        for (int h = 0; h <= 3; h++) 
+        {
+            w[selectedRims].q[h].SetActive(true);
+        }
+    }
+}
