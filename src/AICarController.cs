@@ -230,7 +230,7 @@ public class AICarController : CarController {
 				
 				if(cross.y < 0){
 					flag ++;
-					if(hitAngle < 50){
+					if(hitAngle < 55){
 						inSteer3 += 0.8f;
 					} else {
 						inSteer3 += 0.8f * (1-((hitAngle - 55) / 35));

@@ -110,7 +110,7 @@ public class CarSelect : MonoBehaviour
 		case 1:
 			this.carInfo[0].text = Localization.Get("ZAZ968");
 			this.carInfo[1].text = Localization.Get("Price") + "10500";
-			this.cena = 10050;
+			this.cena = 10500;
 			this.progresBars[0].value = 0.48f;
 			this.progresBars[1].value = 0.37f;
 			this.progresBars[2].value = 0.55f;

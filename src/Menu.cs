@@ -797,7 +797,7 @@ public class Menu : MonoBehaviour, IRewardedVideoAdListener
 	public void speedometerChange()
 	{
 		// The stored flag is inverted and the new state is logged, then the button is redrawn.
-		bool showSpeed = ObscuredPrefs.GetBool("showSpeed", false);
+		bool showSpeed = ObscuredPrefs.GetBool("showSpeed", true);
 		if(showSpeed)
 		{
 			ObscuredPrefs.SetBool("showSpeed", false);
