@@ -72,6 +72,12 @@ public static class Scenes {
         menu.myCarSelectMenu = Panel("TuningMenu", ui, false);
         menu.spoilerMenu = Panel("SpoilerMenu", menu.myCarSelectMenu, false);
         menu.rimsMenu = Panel("RimsMenu", menu.myCarSelectMenu, false);
+        MasivVMasive rimSets = Obj("RimSets", menu.rimsMenu).AddComponent<MasivVMasive>();
+        rimSets.w = new MasivVMasive.qwe[3];
+        for (int i = 0; i < 3; i++) {
+            rimSets.w[i] = new MasivVMasive.qwe { q = Parts(rimSets.gameObject, "RimSet" + i + "Wheel", 4) };
+            foreach (GameObject wheel in rimSets.w[i].q) wheel.SetActive(false);
+        }
         menu.vozduhMenu = Panel("VozduhMenu", menu.myCarSelectMenu, false);
         menu.glushakMenu = Panel("GlushakMenu", menu.myCarSelectMenu, false);
         menu.clearanceMenu = Panel("ClearanceMenu", menu.myCarSelectMenu, false);
@@ -190,6 +196,7 @@ public static class Scenes {
 
         QualityControl quality = Obj("Lights").AddComponent<QualityControl>();
         quality.light = Children(quality.gameObject, "Lamp1", "Lamp2");
+        foreach (GameObject lamp in quality.light) lamp.SetActive(false);
         quality.colorLow = 128;
         quality.colorHigh = 200;
         quality.dereviaSved = new Material { name = "Trees" };
@@ -213,6 +220,7 @@ public static class Scenes {
         for (int i = 0; i < 4; i++) level.spawnPoints[i] = Place(Obj("MarkerSpawn" + i), 10 * i, 20 + 10 * i).gameObject;
         level.menu = new[] { Panel("LevelHUD", ui, true), Panel("LevelResult", ui, false), Panel("PauseButton", ui, true), Panel("LevelStars", ui, false) };
         level.stars = Children(level.menu[3], "Star1", "Star2", "Star3", "Star4", "Star5");
+        foreach (GameObject star in level.stars) star.SetActive(false);
         level.moneyRandomCoef = new[] { 100, 200, 300, 400, 500, 600 };
         level.timer = Label("Timer", level.menu[0]);
         level.points = Label("Points", level.menu[0]);
@@ -252,15 +260,16 @@ public static class Scenes {
     }
 
     /// <summary>
-    /// The 23 cars, each with its tuning parts: three spoilers, three sets of four rims, two air
-    /// intakes and two exhausts. On a track a car also drives: rigidbody, drivetrain, controls,
-    /// an AI driver on the path and a body collider tagged carBody.
+    /// The 23 cars, inactive until the car choice shows them, each with its tuning parts: three
+    /// spoilers, three sets of four rims, two air intakes and two exhausts, and its neon off. On a
+    /// track a car also drives: rigidbody, drivetrain, controls, an AI driver on the path and a
+    /// body collider tagged carBody.
     /// </summary>
     static GameObject[] Cars(bool track, Transform path) {
         GameObject[] cars = new GameObject[CarKeys.Length];
         for (int c = 0; c < cars.Length; c++) {
             string key = CarKeys[c];
-            GameObject car = cars[c] = Obj(key);
+            GameObject car = cars[c] = Obj(key, null, false);
             car.AddComponent<CarDynamics>();
             car.AddComponent<Axles>();
             GameObject body = Obj(key + "Body", car);
@@ -285,6 +294,7 @@ public static class Scenes {
             tuning.sendToBuyingVozduhPrefs = Keys(key + "Vozduh", 2, out tuning.buyingVozduh);
             tuning.sendToBuyingGlushakPrefs = Keys(key + "Glushak", 2, out tuning.buyingGlushak);
             tuning.neon = Obj("Neon", car).AddComponent<Projector>();
+            tuning.neon.enabled = false;
             tuning.neon.material = new Material { name = key + "Neon" };
             tuning.materials = new[] { new Material { name = key + "Paint" } };
             if (!track) continue;

@@ -45,7 +45,7 @@ public class Axles : MonoBehaviour {
 }
 
 public class Axle {
-    public float sidewaysGripFactor = 1, forwardGripFactor = 1, camber;
+    public float sidewaysGripFactor, forwardGripFactor, camber;
 }
 
 public class Drivetrain : MonoBehaviour {

@@ -40,4 +40,71 @@ public class AiTests : Play
 	{
 		Assert.Equal(-SteerPastABox(angle, true), SteerPastABox(-angle, true), 4);
 	}
+
+	[Theory]
+	[InlineData(0, 0.93f, 1.0f)]
+	[InlineData(1, 1.0f, 1.1f)]
+	public void SteersToItsWaypointWithTheDifficultysThrottle(int difficulty, float throttle, float steering)
+	{
+		AICarController ai = Bot(difficulty, 0, -200, 0);
+		ai.currentPathObj = 1;
+		Frame();
+		Assert.Equal((throttle, 0f), (ai.throttleInput, ai.brakeInput));
+		Assert.Equal(60 / Math.Sqrt(60 * 60 + 320 * 320) * steering, ai.steerInput, 4);
+		Assert.Equal(1, ai.currentPathObj);
+	}
+
+	[Fact]
+	public void ALapIsCountedWhenTheLastWaypointIsReached()
+	{
+		AICarController ai = Bot(0, 60, -40, 0);
+		ai.currentPathObj = 3;
+		Frame();
+		Assert.Equal((3, 0), (ai.currentPathObj, ai.lap));
+		ai.transform.position = new Vector3(60, 0, -10);
+		Frame();
+		Assert.Equal((0, 1), (ai.currentPathObj, ai.lap));
+	}
+
+	[Fact]
+	public void ItBrakesInASectorOnlyOverTheSectorsLimit()
+	{
+		AICarController ai = Bot(0, 0, -200, 0);
+		GameObject sector = Find("BrakeSector");
+		Collider body = ai.GetComponentInChildren<Collider>();
+		ai.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 20);
+		Engine.Trigger(sector, "OnTriggerStay", body);
+		Frame();
+		Assert.Equal((0f, 1f), (ai.throttleInput, ai.brakeInput));
+
+		ai.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 15);
+		Engine.Trigger(sector, "OnTriggerStay", body);
+		Assert.False(ai.inSector);
+		ai.inSector = true;
+		Engine.Trigger(sector, "OnTriggerExit", body);
+		Assert.False(ai.inSector);
+	}
+
+	[Fact]
+	public void ABoxAheadTurnsItAway()
+	{
+		Assert.True(SteerPastABox(52, true) > SteerPastABox(52, false));
+		Assert.True(SteerPastABox(-52, true) < SteerPastABox(-52, false));
+	}
+
+	[Fact]
+	public void StuckForTwoSecondsItReversesForOneAndAHalf()
+	{
+		AICarController ai = Bot(0, 0, -200, 0);
+		ai.currentPathObj = 1;
+		ai.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 1);
+		Wait(1.9f);
+		Assert.Equal(0.93f, ai.throttleInput, 4);
+		Wait(0.2f);
+		Assert.Equal((0f, 1f), (ai.throttleInput, ai.brakeInput));
+		Assert.True(ai.steerInput < 0);
+		Wait(1.5f);
+		Assert.Equal(0.93f, ai.throttleInput, 4);
+		Assert.True(ai.steerInput > 0);
+	}
 }

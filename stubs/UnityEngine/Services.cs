@@ -126,7 +126,7 @@ namespace UnityEngine {
 
     public class Texture2D : Texture {
         readonly Color[] pixels;
-        public readonly int width, height;
+        readonly int width, height;
 
         public Texture2D(int width, int height) {
             this.width = width;
