@@ -184,8 +184,8 @@ namespace UnityEngine {
         /// <summary>The camera on the active object tagged MainCamera.</summary>
         public static Camera main {
             get {
-                foreach (GameObject go in Engine.objects)
-                    if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera>() != null) return go.GetComponent<Camera>();
+                foreach (Camera camera in FindObjectsOfType<Camera>())
+                    if (camera.tag == "MainCamera") return camera;
                 return null;
             }
         }
