@@ -43,10 +43,10 @@ public static class Program {
             Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
             return;
         }
-        if (words[0] == "enter" || words[0] == "exit") {
+        if (words[0] == "enter" || words[0] == "stay" || words[0] == "exit") {
             Collider other = Named(words[2]).GetComponentInChildren<Collider>();
             if (other == null) throw new ArgumentException(words[2] + " has no collider");
-            Engine.Trigger(Named(words[1]), words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", other);
+            Engine.Trigger(Named(words[1]), words[0] == "enter" ? "OnTriggerEnter" : words[0] == "stay" ? "OnTriggerStay" : "OnTriggerExit", other);
         } else {
             Press(command);
         }

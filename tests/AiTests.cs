@@ -70,18 +70,17 @@ public class AiTests : Play
 	public void ItBrakesInASectorOnlyOverTheSectorsLimit()
 	{
 		AICarController ai = Bot(0, 0, -200, 0);
-		GameObject sector = Find("BrakeSector");
-		Collider body = ai.GetComponentInChildren<Collider>();
+		string bot = ai.gameObject.name;
 		ai.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 20);
-		Engine.Trigger(sector, "OnTriggerStay", body);
-		Frame();
+		Do("stay BrakeSector " + bot);
+		Assert.True(ai.inSector);
 		Assert.Equal((0f, 1f), (ai.throttleInput, ai.brakeInput));
 
-		ai.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 15);
-		Engine.Trigger(sector, "OnTriggerStay", body);
+		ai.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 10);
+		Do("stay BrakeSector " + bot);
 		Assert.False(ai.inSector);
-		ai.inSector = true;
-		Engine.Trigger(sector, "OnTriggerExit", body);
+		ai.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 20);
+		Do("stay BrakeSector " + bot, "exit BrakeSector " + bot);
 		Assert.False(ai.inSector);
 	}
 

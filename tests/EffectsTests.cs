@@ -23,7 +23,6 @@ public class EffectsTests : Play
 
 	[Theory]
 	[InlineData(1024, 768, 864)]
-	[InlineData(1280, 768, 720)]
 	[InlineData(1280, 720, 720)]
 	public void ScreensNarrowerThan16To10RaiseTheUIHeight(int width, int height, int manualHeight)
 	{

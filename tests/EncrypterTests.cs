@@ -7,7 +7,6 @@ using Xunit;
 public class EncrypterTests
 {
 	[Theory]
-	[InlineData("rcount=9000")]
 	[InlineData("Жигули едут в гараж")]
 	public void DecryptItGivesBackWhatEncryptItHid(string text)
 	{

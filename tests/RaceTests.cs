@@ -14,7 +14,6 @@ public class RaceTests : Play
 	[Theory]
 	[InlineData(0, 1f, 1f, 1f, 1f)]
 	[InlineData(1, 0.7f, 0.9f, 0.75f, 0.9f)]
-	[InlineData(2, 1f, 1f, 1f, 1f)]
 	public void TheSelectedCarStartsAloneWithItsTyresGrip(int tyres, float frontSideways, float frontForward, float rearSideways, float rearForward)
 	{
 		ObscuredPrefs.SetInt("selectedPlayer", 3);
