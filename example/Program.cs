@@ -43,10 +43,11 @@ public static class Program {
             Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
             return;
         }
-        if (words[0] == "enter" || words[0] == "stay" || words[0] == "exit") {
+        string trigger = words[0] switch { "enter" => "OnTriggerEnter", "stay" => "OnTriggerStay", "exit" => "OnTriggerExit", _ => null };
+        if (trigger != null) {
             Collider other = Named(words[2]).GetComponentInChildren<Collider>();
             if (other == null) throw new ArgumentException(words[2] + " has no collider");
-            Engine.Trigger(Named(words[1]), words[0] == "enter" ? "OnTriggerEnter" : words[0] == "stay" ? "OnTriggerStay" : "OnTriggerExit", other);
+            Engine.Trigger(Named(words[1]), trigger, other);
         } else {
             Press(command);
         }
