@@ -177,10 +177,14 @@ public class EasyFader : MonoBehaviour
         instance.duration = duration;
         instance.fadeDir = Fade;
 
-        // With no texture given, a new white texture is made on each call and tinted by uicolor
-        // when drawn.
+        // With no texture given, the white texture made on the first such call is kept and tinted
+        // by uicolor when drawn.
         if(texture != null) instance.uitexture  = texture;
-        else instance.uitexture  = CreateTexture();
+        else
+        {
+            if(instance.texture == null) instance.texture = CreateTexture();
+            instance.uitexture  = instance.texture;
+        }
 
         instance.Started = true;
 
@@ -216,7 +220,13 @@ public class EasyFader : MonoBehaviour
                     // was passed with.
                     Function = null;
                 }
-                if(FunctionObj != null) FunctionObj(instance.objCallback);
+                if(FunctionObj != null)
+                {
+                    // Cleared before running, so a fade that the callback starts keeps its own.
+                    CallbackObj callbackObj = FunctionObj;
+                    FunctionObj = null;
+                    callbackObj(instance.objCallback);
+                }
             }
         }
 

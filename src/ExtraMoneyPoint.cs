@@ -138,26 +138,25 @@ public class ExtraMoneyPoint : MonoBehaviour
 
                 ExMoneyTimerStarted = false;
 
-                // Destroys the first marker whose flag is set and which still exists. A destroyed
-                // marker compares equal to null in Unity, so the chain only reaches the current
-                // coin's marker once every earlier marker is already gone.
+                // Destroys every marker whose flag is set and which still exists: the current coin's,
+                // and an earlier one left when this coin came while that one's timer still ran.
                 if (fstspawned == true && waypoint1 != null) //Удаление указателя на 1 монетку
                 {
                     Destroy(waypoint1);
                 }
-                else if (sctspawned == true && waypoint2 != null) //Удаление указателя на 2 монетку
+                if (sctspawned == true && waypoint2 != null) //Удаление указателя на 2 монетку
                 {
                     Destroy(waypoint2);
                 }
-                else if (thtspawned == true && waypoint3 != null) //Удаление указателя на 3 монетку
+                if (thtspawned == true && waypoint3 != null) //Удаление указателя на 3 монетку
                 {
                     Destroy(waypoint3);
                 }
-                else if (frtspawned == true && waypoint4 != null) //Удаление указателя на 4 монетку
+                if (frtspawned == true && waypoint4 != null) //Удаление указателя на 4 монетку
                 {
                     Destroy(waypoint4);
                 }
-                else if (fvtspawned == true && waypoint5 != null) //Удаление указателя на 5 монетку
+                if (fvtspawned == true && waypoint5 != null) //Удаление указателя на 5 монетку
                 {
                     Destroy(waypoint5);
                 }
@@ -276,24 +275,24 @@ public class ExtraMoneyPoint : MonoBehaviour
 
         ExMoneyTimerStarted = false; // Таймер выключен
 
-        // Same chain as on timeout: only one marker is removed per collection.
+        // Same chain as on timeout: every marker still shown is removed with the coin.
         if (fstspawned == true && waypoint1 != null) //Удаление указателя на 1 монетку
         {
             Destroy(waypoint1);
         }
-        else if (sctspawned == true && waypoint2 != null) //Удаление указателя на 2 монетку
+        if (sctspawned == true && waypoint2 != null) //Удаление указателя на 2 монетку
         {
             Destroy(waypoint2);
         }
-        else if (thtspawned == true && waypoint3 != null) //Удаление указателя на 3 монетку
+        if (thtspawned == true && waypoint3 != null) //Удаление указателя на 3 монетку
         {
             Destroy(waypoint3);
         }
-        else if (frtspawned == true && waypoint4 != null) //Удаление указателя на 4 монетку
+        if (frtspawned == true && waypoint4 != null) //Удаление указателя на 4 монетку
         {
             Destroy(waypoint4);
         }
-        else if (fvtspawned == true && waypoint5 != null) //Удаление указателя на 5 монетку
+        if (fvtspawned == true && waypoint5 != null) //Удаление указателя на 5 монетку
         {
             Destroy(waypoint5);
         }

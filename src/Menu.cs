@@ -197,8 +197,8 @@ public class Menu : MonoBehaviour, IRewardedVideoAdListener
 	{
 		googleAnalytics.LogEvent(new EventHitBuilder()
 			.SetEventCategory("MainMenu")
-			.SetEventAction("Window")
-			.SetEventLabel("Body"));
+			.SetEventAction("Paint")
+			.SetEventLabel("Window"));
 		bodyPaintMenu.SetActive(false);
 		wheelPainMenu.SetActive(false);
 		windowPaintMenu.SetActive(true);
@@ -234,6 +234,14 @@ public class Menu : MonoBehaviour, IRewardedVideoAdListener
     	ObscuredPrefs.SetBool("svobod",false);
     	ObscuredPrefs.SetBool("beskonPT",false);
     	ObscuredPrefs.SetBool("botsTime",true);
+
+		// Bot time mode has tracks 1 to 4 only, so track 5, picked in another mode, becomes 4,
+		// and track 4 has its plus button disabled as MapPlus leaves it in this mode.
+		if(selectedMap >= 4)
+		{
+			selectedMap = 4;
+			buttons[1].isEnabled = false;
+		}
 
 		menuBotSingle.SetActive(false);
 		menuRegimov.SetActive(false);
@@ -383,6 +391,7 @@ public class Menu : MonoBehaviour, IRewardedVideoAdListener
 		glushakMenu.SetActive (false);
 		clearanceMenu.SetActive (false);
 		camberMenu.SetActive (false);
+		tireMenu.SetActive (false);
 	}
 	
 	public void OpenMyCarSelect()

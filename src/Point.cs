@@ -72,6 +72,7 @@ public class Point : MonoBehaviour
 		if(myTimer >= 0 && !end)
 		{
 			myTimer -= Time.deltaTime;
+			if(myTimer < 0) myTimer = 0;
 			int minutes = Mathf.FloorToInt (myTimer / 60);
 			int seconds = Mathf.FloorToInt (myTimer - (60 * minutes));
 			string timeText = string.Format ("{0:0}:{1:00}", minutes, seconds);
@@ -214,6 +215,8 @@ public class Point : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
+		// Once the last point is reached there is no next spawn, so later entries count nothing.
+		if(pointCount <= 0) return;
 		num++;
 		pointCount--;
 		Spawn();

@@ -168,6 +168,17 @@ public class CheckpointTests : Play
 	}
 
 	[Fact]
+	public void ACoinThatComesWhileTheLastStillCountsTakesBothMarkersWhenPicked()
+	{
+		FirstCoin();
+		for (int i = 0; i < 30 && !Active("CoinMarker2"); i++) Checkpoints(1);
+		Frame();
+		Assert.Equal("CoinTimer,CoinMarker1,CoinMarker2", ActiveOf("CoinTimer", "CoinMarker1", "CoinMarker2"));
+		Do("enter Coin ZAZ965");
+		Assert.Equal("", ActiveOf("CoinTimer", "CoinMarker1", "CoinMarker2"));
+	}
+
+	[Fact]
 	public void AnUnpickedCoinIsParkedAfterTwelveSeconds()
 	{
 		FirstCoin();

@@ -61,6 +61,8 @@ public class GarageTests : Play
 		Do("Menu.OpenSpolerMenu", "Menu." + open);
 		Assert.Equal(panel, ActiveOf(TuningPanels));
 		Assert.True(CameraAt(camPos));
+		Do("Menu.OpenTuning");
+		Assert.Equal("", ActiveOf(TuningPanels));
 	}
 
 	[Theory]
@@ -112,6 +114,9 @@ public class GarageTests : Play
 		Do("Menu.CloseMenuKart");
 		Assert.Equal("", Chosen());
 		Assert.Equal("BotsOrSingle", ActiveOf("BotsOrSingle", "Modes", "BotDifficulty", "Tracks"));
+		Do("Menu.OpenBotMenu", "Menu.DiffEasy");
+		Assert.Equal("Winter", Text("MapName"));
+		Assert.Equal(new[] { true, false }, TrackArrows());
 	}
 
 	[Fact]

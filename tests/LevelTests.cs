@@ -32,6 +32,9 @@ public class LevelTests : Play
 		Assert.InRange(Money - 1000, least, below - 1);
 		Assert.Equal((stars, 1), (ObscuredPrefs.GetInt("parking1stars"), PlayerPrefs.GetInt("parking1complete")));
 		Assert.Equal("уровень пройден", Text("Outcome"));
+
+		Do("enter Marker ZAZ965");
+		Assert.Equal(Find("MarkerSpawn3").transform.position, Find("Marker").transform.position);
 	}
 
 	[Fact]
