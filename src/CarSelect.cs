@@ -380,9 +380,9 @@ public class CarSelect : MonoBehaviour
 		this.menu[0].SetActive(false);
 		this.menu[1].SetActive(true);
 		// Shows an ad on about one exit in five, and only when one is already loaded.
-		if (UnityEngine.Random.value < 0.2f && Appodeal.isLoaded(1))
+		if (UnityEngine.Random.value < 0.2f && Appodeal.isLoaded(Appodeal.INTERSTITIAL))
 		{
-			Appodeal.show(1);
+			Appodeal.show(Appodeal.INTERSTITIAL);
 		}
 	}
 	public void CarSelectMenu()

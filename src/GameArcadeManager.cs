@@ -367,7 +367,7 @@ public class GameArcadeManager : MonoBehaviour, IRewardedVideoAdListener {
             .SetEventLabel("ShowVideo"));
         // Set the rewarded video listener and show a rewarded video
         Appodeal.setRewardedVideoCallbacks(this);
-        Appodeal.show(128);
+        Appodeal.show(Appodeal.REWARDED_VIDEO);
     }
     public void CancelTime() {
         googleAnalytics.LogEvent(new EventHitBuilder()
@@ -443,13 +443,13 @@ public class GameArcadeManager : MonoBehaviour, IRewardedVideoAdListener {
             ObscuredPrefs.SetInt("totalscoreBeskon", totalscore + pcount);
             // The rest of End still runs after this call, including the result labels below.
             Application.LoadLevel("Garage");
-            Appodeal.show(1);
+            Appodeal.show(Appodeal.INTERSTITIAL);
         }
         if (svobodDrift) {
             EasyFader.FadeIn(Color.black, 1);
             ObscuredPrefs.SetInt("totalscoreSD", totalscore + skdm.driftScore);
             Application.LoadLevel("Garage");
-            Appodeal.show(1);
+            Appodeal.show(Appodeal.INTERSTITIAL);
         }
         if (driftPT) {
             ObscuredPrefs.SetInt("totalscoreDPT", totalscore + skdm.driftScore);
@@ -460,7 +460,7 @@ public class GameArcadeManager : MonoBehaviour, IRewardedVideoAdListener {
         if (svobod) {
             EasyFader.FadeIn(Color.black, 1);
             Application.LoadLevel("Garage");
-            Appodeal.show(1);
+            Appodeal.show(Appodeal.INTERSTITIAL);
         }
         point.transform.position = new Vector3(0f, 0f, 0f);
         EXPoints[0].SetActive(false);
