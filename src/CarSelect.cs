@@ -72,8 +72,7 @@ public class CarSelect : MonoBehaviour
 		Material[] materials = this.cars[this.selectedCar].GetComponent<CarTuningLoad>().materials;
 		for (int j = 0; j < materials.Length; j++)
 		{
-			Material material = materials[j];
-			material.SetTexture("_Cube", this.cubemap);
+			materials[j].SetTexture("_Cube", this.cubemap);
 		}
 		this.cars[this.selectedCar].SetActive(true);
 		// Minus shows only above index 0 and plus only below len, which keeps the arrows matched

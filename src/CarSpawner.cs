@@ -209,8 +209,7 @@ public class CarSpawner : MonoBehaviour, IRewardedVideoAdListener {
         myPlace.text = place.ToString();
 
         if (ObscuredPrefs.GetInt("difficulty", 0) == 0) {
-            // 200 × 4 = 800.
-            if (place == 4) moneyEarn = 200*4;
+            if (place == 4) moneyEarn = 800;
             if (place == 3) moneyEarn = 1500;
             if (place == 2) moneyEarn = 2500;
             // First place also sends an achievement, a different one per difficulty.

@@ -46,7 +46,6 @@ public class CarTuningLoad : MonoBehaviour {
 
 	// Use this for initialization
 	public void Start () {
-		rimsCena = null;
 		// Overwrites any inspector prices. It holds 28 entries, and choice 0 is free.
 		rimsCena = new int[28] {0, 1100, 1200, 1300, 1400, 1500, 1600, 1500, 1500, 1400, 1500, 1200, 1700, 1800, 1800, 1800, 1200, 1100, 1200, 1600, 1600, 1600, 1500, 1600, 1800, 1500, 1500, 1000};
 
@@ -113,14 +112,14 @@ public class CarTuningLoad : MonoBehaviour {
         Debug.Log(v);
         // Linear from minClearance at 0 to maxClearance at 1. With min 0.1, max 0.3 and the
         // default 0.9, y is 0.28.
-        v.y = ((maxClearance - minClearance) * (float) selectedClearance) + minClearance;
+        v.y = ((maxClearance - minClearance) * selectedClearance) + minClearance;
         body.transform.localPosition = v;
 	}
 
     public void ViewCamber() {
         // Maps 0..1 to -10..10; the default 0.5 gives 0.
-        this.GetComponent<Axles>().rearAxle.camber = ((float)selectedCamberRear - 0.5f) * 20;
-        this.GetComponent<Axles>().frontAxle.camber = ((float)selectedCamberFront - 0.5f) * 20;
+        this.GetComponent<Axles>().rearAxle.camber = (selectedCamberRear - 0.5f) * 20;
+        this.GetComponent<Axles>().frontAxle.camber = (selectedCamberFront - 0.5f) * 20;
     }
 
     public void ViewNeon() {

@@ -383,7 +383,7 @@ public class GameArcadeManager : MonoBehaviour, IRewardedVideoAdListener {
     public void End(){
 		// The best score is updated before the totals are written and before the labels below, so
 		// the result screen shows the new best.
-		if ((int)pcount > (int)bestscore && ezdPT) {
+		if (pcount > bestscore && ezdPT) {
             ObscuredPrefs.SetInt("bestscore", pcount);
             bestscore = pcount;
         }

@@ -799,7 +799,7 @@ public class Menu : MonoBehaviour, IRewardedVideoAdListener
 
 		// The podpis component replaces this Menu as the rewarded listener. Map unlocks only work
 		// again after UnlockMap registers this Menu back.
-		Appodeal.setRewardedVideoCallbacks(gameObject.GetComponent<podpis>() as IRewardedVideoAdListener);
+		Appodeal.setRewardedVideoCallbacks(gameObject.GetComponent<podpis>());
         Appodeal.show(Appodeal.REWARDED_VIDEO);
 	}
 	
