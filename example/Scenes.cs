@@ -73,9 +73,9 @@ public static class Scenes {
         menu.spoilerMenu = Panel("SpoilerMenu", menu.myCarSelectMenu, false);
         menu.rimsMenu = Panel("RimsMenu", menu.myCarSelectMenu, false);
         MasivVMasive rimSets = Obj("RimSets", menu.rimsMenu).AddComponent<MasivVMasive>();
-        rimSets.w = new MasivVMasive.qwe[3];
+        rimSets.w = new MasivVMasive.RimSet[3];
         for (int i = 0; i < 3; i++) {
-            rimSets.w[i] = new MasivVMasive.qwe { q = Parts(rimSets.gameObject, "RimSet" + i + "Wheel", 4) };
+            rimSets.w[i] = new MasivVMasive.RimSet { q = Parts(rimSets.gameObject, "RimSet" + i + "Wheel", 4) };
             foreach (GameObject wheel in rimSets.w[i].q) wheel.SetActive(false);
         }
         menu.vozduhMenu = Panel("VozduhMenu", menu.myCarSelectMenu, false);

@@ -5,9 +5,9 @@ public class ControllerType : MonoBehaviour {
 	public GameObject[] btns;
 	// Use this for initialization
 	void Start () {
-		int ar = PlayerPrefs.GetInt("upravlenie");
+		int upravlenie = PlayerPrefs.GetInt("upravlenie");
 		// 1 shows btns[1]; any other value, including unset 0, shows btns[0].
-		if (ar == 1) {
+		if (upravlenie == 1) {
 			btns[0].SetActive(false);
 			btns[1].SetActive(true);
 		}

@@ -3,12 +3,12 @@ using UnityEngine;
 public class MasivVMasive : MonoBehaviour 
 {
     [System.Serializable]
-    public class qwe
+    public class RimSet
     {
         public GameObject[] q;
     }
 
-    public qwe[] w;
+    public RimSet[] w;
 
     public int selectedRims;
 

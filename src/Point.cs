@@ -229,20 +229,20 @@ public class Point : MonoBehaviour
 
 	void ToGarage()
 	{
-		EasyFader.FadeIn(Color.black, 1, Garagge);
+		EasyFader.FadeIn(Color.black, 1, OnGarage);
 	}
 
-	void Garagge()
+	void OnGarage()
 	{
 		Application.LoadLevel("Garage");
 	}
 
 	public void LLevel()
 	{
-		EasyFader.FadeIn(Color.black, 1, Levevel);
+		EasyFader.FadeIn(Color.black, 1, OnLoadLevel);
 	}
 
-	void Levevel()
+	void OnLoadLevel()
 	{
 		Application.LoadLevel(loadLevel);
 	}
