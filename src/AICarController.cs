@@ -121,25 +121,25 @@ public class AICarController : CarController {
 		if (Physics.Raycast(sensorStartPos, transform.forward, out hit, sensorLength*2.0f)){
 			Debug.DrawLine (sensorStartPos, hit.point, Color.white);
 			if(hit.transform.GetComponent<Rigidbody>() && hit.transform != transform){
-				Vector3 colliderVelocity = GetComponent<Rigidbody>().velocity;
-				if(colliderVelocity.magnitude > 5.0f){
-				Vector3 velDiff = colliderVelocity - hit.rigidbody.velocity;
+				Vector3 ownVelocity = GetComponent<Rigidbody>().velocity;
+				if(ownVelocity.magnitude > 5.0f){
+				Vector3 velDiff = ownVelocity - hit.rigidbody.velocity;
 				
 				float veloBrakeInput = 0;
 				
-				if(velDiff.x > 0 && colliderVelocity.x != 0 && colliderVelocity.x > 0){ 
+				if(velDiff.x > 0 && ownVelocity.x != 0 && ownVelocity.x > 0){ 
 				  // Each axis adds (own+10)/(other+10)-1. Own 30 and other 10 gives 40/20-1 = 1.
 				  // The +10 keeps the divisor at least 10.
-				  veloBrakeInput += ((Mathf.Abs(colliderVelocity.x) + 10) / (Mathf.Abs(hit.rigidbody.velocity.x) + 10))-1;
+				  veloBrakeInput += ((Mathf.Abs(ownVelocity.x) + 10) / (Mathf.Abs(hit.rigidbody.velocity.x) + 10))-1;
 				}
-				if(velDiff.x < 0 && colliderVelocity.x != 0 && colliderVelocity.x < 0){
-				  veloBrakeInput += ((Mathf.Abs(colliderVelocity.x) + 10) / (Mathf.Abs(hit.rigidbody.velocity.x) + 10))-1;
+				if(velDiff.x < 0 && ownVelocity.x != 0 && ownVelocity.x < 0){
+				  veloBrakeInput += ((Mathf.Abs(ownVelocity.x) + 10) / (Mathf.Abs(hit.rigidbody.velocity.x) + 10))-1;
 				}
-				if(velDiff.z > 0 && colliderVelocity.z != 0 && colliderVelocity.z > 0){ 
-				  veloBrakeInput += ((Mathf.Abs(colliderVelocity.z) + 10) / (Mathf.Abs(hit.rigidbody.velocity.z) + 10))-1;
+				if(velDiff.z > 0 && ownVelocity.z != 0 && ownVelocity.z > 0){ 
+				  veloBrakeInput += ((Mathf.Abs(ownVelocity.z) + 10) / (Mathf.Abs(hit.rigidbody.velocity.z) + 10))-1;
 				}
-				if(velDiff.z < 0 && colliderVelocity.z != 0 && colliderVelocity.z < 0){
-				  veloBrakeInput += ((Mathf.Abs(colliderVelocity.z) + 10) / (Mathf.Abs(hit.rigidbody.velocity.z) + 10))-1;
+				if(velDiff.z < 0 && ownVelocity.z != 0 && ownVelocity.z < 0){
+				  veloBrakeInput += ((Mathf.Abs(ownVelocity.z) + 10) / (Mathf.Abs(hit.rigidbody.velocity.z) + 10))-1;
 				}
 				
 				brakeInput += veloBrakeInput;
